@@ -1,0 +1,8 @@
+/// <summary>
+/// The easing curves of Animations.
+/// </summary>
+public enum _EaseType
+{
+	easeInOutQuad,
+	easeInOutQuart
+}
