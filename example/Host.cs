@@ -154,7 +154,7 @@ public static class Host
 		{
 			return false;
 		}
-		Engine.Collide(Ball(), lTarget, lTarget.transform.position, false);
+		Engine.Collide(Ball(), lTarget, (Ball().transform.position + lTarget.transform.position) / 2f, false);
 		Step();
 		return true;
 	}

@@ -36,8 +36,13 @@ public static class Play
 		Host.Wait(3f);
 	}
 
+	/// <summary>
+	/// A new game whose progress opens piLevel, played from the level wheel.
+	/// </summary>
 	public static void StartLevel(int piLevel)
 	{
+		Start();
+		DataHandler.SetLevelCompleted(piLevel - 1);
 		OpenLevelSelection();
 		Host.Tap("Button" + piLevel);
 		Host.Wait(1f);
