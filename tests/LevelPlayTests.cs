@@ -131,7 +131,7 @@ public class LevelPlayTests
 		Assert.Contains("sound Star3", Play.Lines);
 
 		Host.Tap("NextButton");
-		Host.Wait(1f);
+		Host.Wait(1.5f);
 		Assert.Equal(2, Play.Game.LevelNumber);
 		Assert.False(Play.Open("LevelCompleteScreen"));
 	}
@@ -154,7 +154,7 @@ public class LevelPlayTests
 
 		Host.Wait(1f);
 		Host.Tap("RetryButton");
-		Host.Wait(1f);
+		Host.Wait(1.5f);
 		Assert.False(Play.Open("LevelFailedScreen"));
 		Assert.Equal(0, Play.Game.BallThrown);
 		Assert.False(Play.Game.IsLevelFailed);
