@@ -47,10 +47,6 @@ public class LevelSelectionManager : MonoBehaviour
 
 	void Start()
 	{
-		if(ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom)
-		{
-			DisableUnlockLevelsButton();
-		}
 		mGameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
 		moArrDots = new GameObject[5];
 		moParent = null;
@@ -478,7 +474,8 @@ public class LevelSelectionManager : MonoBehaviour
 		SetStar();
 
 
-		if(!DataHandler.GetLevelLocked())
+		// The unlock button exists only from here on, so the Custom build hides it here too.
+		if(!DataHandler.GetLevelLocked() || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom)
 		{
 			DisableUnlockLevelsButton();
 		}
