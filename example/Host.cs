@@ -211,6 +211,10 @@ public static class Host
 		{
 			GameManager lGame = lManager.GetComponent<GameManager>();
 			lText.AppendLine("level " + lGame.LevelNumber + ", score " + lGame.Score + ", target " + lGame.ScoreNeededToCompleteTheLevel + ", balls left " + (lGame.NumberOfBalls - lGame.BallThrown));
+			foreach (AudioSource lMusic in new[] { lGame._asMusic, lGame._asSceneMusic })
+			{
+				lText.AppendLine("music " + lMusic.name + ": " + (lMusic.clip ? lMusic.clip.name : "none") + (lMusic.isPlaying && !lMusic.mute ? " playing" : " silent"));
+			}
 			if (Ball() != null)
 			{
 				lText.AppendLine("ball on screen at " + (Vector2)Camera.main.WorldToScreenPoint(Ball().transform.position));

@@ -186,7 +186,6 @@ namespace UnityEngine
 	/// <summary>Orthographic; converts between screen, viewport and world.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }

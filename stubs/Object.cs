@@ -428,8 +428,6 @@ namespace UnityEngine
 			set { mv3LocalEuler = value.eulerAngles - new Vector3(0f, 0f, mParent == null ? 0f : mParent.WorldAngle); }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
-
 		public Transform parent
 		{
 			get { return mParent; }
@@ -488,11 +486,6 @@ namespace UnityEngine
 		public Transform Find(string pName)
 		{
 			return mChildren.FirstOrDefault(c => c.name == pName);
-		}
-
-		public Transform GetChild(int piIndex)
-		{
-			return mChildren[piIndex];
 		}
 
 		public IEnumerator GetEnumerator()
