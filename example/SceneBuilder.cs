@@ -223,7 +223,7 @@ public static class SceneBuilder
 		Set<ScreenManager>(lGamePlayScreens, "_strStartScreen", "GamePlayScreen", "_oArrScreens", new GameObject[] { BuildGamePlayScreen() });
 
 		Set<GameManager>(lGameManager,
-			"miNumberOfLevels", 40, "mfVerticalSizeofField", 30f, "_iBall2Score", 50, "_iBall3Score", 50,
+			"miNumberOfLevels", 40, "miTotalGoldenBall", 10, "mfVerticalSizeofField", 30f, "_iBall2Score", 50, "_iBall3Score", 50,
 			"rectListBox", new Rect(0f, 0f, 100f, 40f), "_tPauseButton", Asset<Texture2D>("Pause"),
 			"_asMusic", lMusic, "_asSceneMusic", lSceneMusic,
 			"_aCity", Clip("City"), "_aForest", Clip("Forest"), "_aNight", Clip("Night"), "_aBG", lMusic.clip,
