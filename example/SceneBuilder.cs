@@ -307,6 +307,7 @@ public static class SceneBuilder
 		lList.Add(lBall);
 		lList.Add(LevelObject("Player", typeof(Player), 1f, "_sarrThrow", Sprites("Throw", 6), "_sarrIdle", Sprites("Idle", 4), "_sarrHoldIdle", Sprites("HoldIdle", 4), "_sarrHappy", Sprites("Happy", 4), "_sarrSad", Sprites("Sad", 4), "_fIdleInterval", 0.15f, "_fHoldIdleSpeed", 0.15f, "_fHappyInterval", 0.15f, "_fSadInterval", 0.15f, "_fHeight", 0.5f));
 		lList.Add(LevelObject("WoodBox", typeof(WoodBox), 1f));
+		lList[lList.Count - 1].AddComponent<Weight>();
 		GameObject lGoldenBall = LevelObject("GoldenBall", typeof(GoldenBall), 1f, "_oEffect", Effect("GoldenEffect"), "_fSpeed", 0.1f, "_fDX", 0.1f);
 		lGoldenBall.collider2D.isTrigger = true;
 		lList.Add(lGoldenBall);
