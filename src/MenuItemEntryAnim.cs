@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// The entry animation of a screen item: after _InitialStartDelay the item moves to _EndPos and
-/// scales from _StartScale to _EndScale. The values are read when the animation starts.
+/// scales from _StartScale to _EndScale. The values are read when the animation is played.
 /// </summary>
 public class MenuItemEntryAnim : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class MenuItemEntryAnim : MonoBehaviour
 	public Vector3 _EndPos;
 	public float _InitialStartDelay;
 
-	private const float ANIMATION_TIME = 0.5f;
+	internal const float ANIMATION_TIME = 0.5f;
 	#endregion
 
 	#region Animation
@@ -22,23 +22,27 @@ public class MenuItemEntryAnim : MonoBehaviour
 	/// </summary>
 	public float Play()
 	{
-		StartCoroutine(Animate());
+		StartCoroutine(Animate(transform, _StartScale, _EndScale, _EndPos, _InitialStartDelay));
 		return _InitialStartDelay + ANIMATION_TIME;
 	}
 
-	private IEnumerator Animate()
+	/// <summary>
+	/// After pfDelay, moves pTransform to pv3EndPos and scales it from pv3StartScale to
+	/// pv3EndScale; the exit animation plays through it too.
+	/// </summary>
+	internal static IEnumerator Animate(Transform pTransform, Vector3 pv3StartScale, Vector3 pv3EndScale, Vector3 pv3EndPos, float pfDelay)
 	{
-		yield return new WaitForSeconds(_InitialStartDelay);
+		yield return new WaitForSeconds(pfDelay);
 
-		Vector3 lv3StartPos = transform.position;
+		Vector3 lv3StartPos = pTransform.position;
 		for (float lfTime = 0f; lfTime < 1f; lfTime += Time.deltaTime / ANIMATION_TIME)
 		{
-			transform.position = Vector3.Lerp(lv3StartPos, _EndPos, lfTime);
-			transform.localScale = Vector3.Lerp(_StartScale, _EndScale, lfTime);
+			pTransform.position = Vector3.Lerp(lv3StartPos, pv3EndPos, lfTime);
+			pTransform.localScale = Vector3.Lerp(pv3StartScale, pv3EndScale, lfTime);
 			yield return null;
 		}
-		transform.position = _EndPos;
-		transform.localScale = _EndScale;
+		pTransform.position = pv3EndPos;
+		pTransform.localScale = pv3EndScale;
 	}
 	#endregion
 }

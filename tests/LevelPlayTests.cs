@@ -12,12 +12,6 @@ public class LevelPlayTests
 		return Host.Find(pName).GetComponent<GUIText>().text;
 	}
 
-	private static void Frame(TouchPhase pePhase, float pfX, float pfY)
-	{
-		Input.FeedTouch(pePhase, new Vector2(pfX, pfY));
-		Host.Wait(1f / 60f);
-	}
-
 	[Fact]
 	public void Job16_LoadLevel()
 	{
@@ -39,14 +33,14 @@ public class LevelPlayTests
 	public void Job17_AimAndThrow()
 	{
 		Play.StartLevel(1);
-		Frame(TouchPhase.Began, 176.7f, 106f);
-		Frame(TouchPhase.Moved, 141.7f, 79.5f);
+		Play.Frame(TouchPhase.Began, 176.7f, 106f);
+		Play.Frame(TouchPhase.Moved, 141.7f, 79.5f);
 		GameObject[] lDots = GameObject.FindGameObjectsWithTag("PathMaker");
 		Assert.Equal(10, lDots.Length);
 		Assert.True(lDots[9].transform.localScale.x < lDots[0].transform.localScale.x);
 		Assert.True(Host.Find("Player").transform.localScale.x > 0f);
 
-		Frame(TouchPhase.Ended, 141.7f, 79.5f);
+		Play.Frame(TouchPhase.Ended, 141.7f, 79.5f);
 		Assert.Equal(10, GameObject.FindGameObjectsWithTag("PathMakerStay").Length);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("PathMaker"));
 		Rigidbody2D lBody = Host.Ball().rigidbody2D;

@@ -56,6 +56,15 @@ public static class Play
 		Host.Drag(176.7f, 106f, 141.7f, 79.5f);
 	}
 
+	/// <summary>
+	/// One frame with the touch in the given phase at a screen pixel.
+	/// </summary>
+	public static void Frame(TouchPhase pePhase, float pfX, float pfY)
+	{
+		Input.FeedTouch(pePhase, new Vector2(pfX, pfY));
+		Host.Wait(1f / 60f);
+	}
+
 	public static void Goal()
 	{
 		Host.Pass("EdgeCollider1");

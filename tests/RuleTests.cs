@@ -9,12 +9,6 @@ using Xunit;
 /// </summary>
 public class RuleTests
 {
-	private static void Frame(TouchPhase pePhase, float pfX, float pfY)
-	{
-		Input.FeedTouch(pePhase, new Vector2(pfX, pfY));
-		Host.Wait(1f / 60f);
-	}
-
 	[Fact]
 	public void Decision_GoalBelowTargetShowsFailedTextAndBringsTheNextBall()
 	{
@@ -164,15 +158,15 @@ public class RuleTests
 	public void Aim_FirstDotAndTheStrengthCap()
 	{
 		Play.StartLevel(1);
-		Frame(TouchPhase.Began, 176.7f, 106f);
-		Frame(TouchPhase.Moved, 141.7f, 79.5f);
+		Play.Frame(TouchPhase.Began, 176.7f, 106f);
+		Play.Frame(TouchPhase.Moved, 141.7f, 79.5f);
 		Vector2 lv2Velocity = new Vector2(1.981f, 1.5f) * 9f;
 		Vector3 lv3First = GameObject.FindGameObjectsWithTag("PathMaker").OrderBy(d => d.transform.position.x).First().transform.position;
 		Assert.Equal(6f + lv2Velocity.x * 0.08f, lv3First.x, 1);
 		Assert.Equal(6f + lv2Velocity.y * 0.08f - 9.81f * 0.08f * 0.08f / 2f, lv3First.y, 1);
 
-		Frame(TouchPhase.Moved, 0f, 0f);
-		Frame(TouchPhase.Ended, 0f, 0f);
+		Play.Frame(TouchPhase.Moved, 0f, 0f);
+		Play.Frame(TouchPhase.Ended, 0f, 0f);
 		Assert.Equal(lv2Velocity.magnitude, Host.Ball().rigidbody2D.velocity.magnitude, 1);
 	}
 }
