@@ -119,6 +119,7 @@ public class AeroPlane : MonoBehaviour , IObject
     public void SwitchToPlayMode()
     {
         mbIsEditMode = false;
+        v3Pos = transform.position;
 
         collider2D.sharedMaterial = mpMaterial;
         rigidbody2D.drag = mfDrag;

@@ -131,10 +131,10 @@ public class Balloon : MonoBehaviour, IObject
 
         HingeJoint2D[] toJoints = GetComponents<HingeJoint2D>();
         toJoints[0].anchor = new Vector2(toJoints[0].anchor.x * tDir, toJoints[0].anchor.y);
-        toJoints[1].anchor = new Vector2(toJoints[0].anchor.x * tDir, toJoints[0].anchor.y);
+        toJoints[1].anchor = new Vector2(toJoints[1].anchor.x * tDir, toJoints[1].anchor.y);
 
         toJoints[0].connectedAnchor = new Vector2(toJoints[0].connectedAnchor.x * tDir, toJoints[0].connectedAnchor.y);
-        toJoints[1].connectedAnchor = new Vector2(toJoints[0].connectedAnchor.x * tDir, toJoints[0].connectedAnchor.y);
+        toJoints[1].connectedAnchor = new Vector2(toJoints[1].connectedAnchor.x * tDir, toJoints[1].connectedAnchor.y);
     }
 
     #region IObject Interface implementation
@@ -155,6 +155,7 @@ public class Balloon : MonoBehaviour, IObject
     public void SwitchToPlayMode()
     {
         mbIsEditMode = false;
+        mfPosY = transform.position.y;
         collider2D.sharedMaterial = mpMaterial;
         rigidbody2D.drag = mfDrag;
         rigidbody2D.angularDrag = mfAngularDrag;

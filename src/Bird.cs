@@ -163,6 +163,7 @@ public class Bird : MonoBehaviour , IObject
     public void SwitchToPlayMode()
     {
         mbIsEditMode = false;
+        v3Pos = transform.position;
 
         collider2D.sharedMaterial = mpMaterial;
         rigidbody2D.drag = mfDrag;

@@ -22,8 +22,8 @@ public class Bush : MonoBehaviour, IObject
     /// <summary>
     /// _fSmoothNess divides the sway step, so it must stay above 0.
     /// </summary>
-    [Range(0, 10)]
-    public float _fSmoothNess;
+    [Range(0.1f, 10)]
+    public float _fSmoothNess = 1f;
 
     public float _fBallForce;
 

@@ -1332,6 +1332,8 @@ public class GameManager : MonoBehaviour
 						moSlectedBall = moBall;
 						posBallStart = moSlectedBall.transform.position;
 						posTouchStart = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+						// A touch lifted without moving throws with no force, not the last throw's.
+						force = Vector2.zero;
 
 					}
 

@@ -371,9 +371,9 @@ public class GamePlayHandler : GUIItemsManager
 		moArrow.SetActive(true);
 		
 		mfShift = 0;
+		mcColor.a = 0;
 		
-		// Colour is forced to white with zero alpha; mcColor keeps its own alpha, so fading
-		// continues from its last value rather than zero.
+		// Colour is forced to white with zero alpha, and the fade starts from there.
 		mgtText.color = new Color(1, 1, 1, 0);
 		mgtArrow.color = new Color(1, 1, 1, 0);
 	}
@@ -381,6 +381,7 @@ public class GamePlayHandler : GUIItemsManager
 	public void PlayFailedText()
 	{				
 		mfFailedShift = 0;
+		mcFailedColor.a = 0;
 		
 		moFailedText.SetActive(true);		
 		mgtFailedText.color = new Color(1, 1, 1, 0);

@@ -67,9 +67,9 @@ public class GoldenBall : MonoBehaviour, IObject
 
         float dx = Mathf.Sin(mfX);
 
-        // Both axes use the same offset; with rest 1 and _fDX 0.1 the scale moves between 0.9 and
-        // 1.1.
-        transform.localScale = new Vector2(mv2Scale.x + (dx * _fDX), mv2Scale.y + (dx * _fDX));
+        // Both axes use the same offset, away from zero on a flipped x; with rest 1 and _fDX 0.1
+        // the scale moves between 0.9 and 1.1.
+        transform.localScale = new Vector2(mv2Scale.x + (dx * _fDX * Mathf.Sign(mv2Scale.x)), mv2Scale.y + (dx * _fDX));
     }
 
     #region IObject interface Implementation
@@ -90,6 +90,7 @@ public class GoldenBall : MonoBehaviour, IObject
     public void FlipObject()
     {
         Vector3 tScale = transform.localScale;
+        mv2Scale.x = -mv2Scale.x;
 
         if (tScale.x >= 0) transform.localScale = new Vector3(-tScale.x, tScale.y, tScale.z);
         else transform.localScale = new Vector3(tScale.x * -1, tScale.y, tScale.z);

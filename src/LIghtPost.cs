@@ -9,8 +9,8 @@ public class LIghtPost : MonoBehaviour , IObject  {
 	#region EDITABLE
 	public float _fAngle;
 	public float _fDamping;
-	[Range(0f,10f)]
-	public float _fSmoothNess;//The compensation factor of damping
+	[Range(0.1f,10f)]
+	public float _fSmoothNess=1f;//The compensation factor of damping
 	public float _fBallForce;
 	#endregion
 	//-------------MEMBER-VARIBLE(S)------------------------

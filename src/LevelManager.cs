@@ -203,8 +203,8 @@ public class LevelManager : MonoBehaviour
 		for (int i=1; i <= mGameManager.NumberOfLevels; i++) {
 			try {
 				// This checks files on disk in the "MyGame" folder, not the Resources "XML/"
-				// assets that LoadLevel reads. Only FileNotFoundException is skipped; a missing
-				// folder or malformed XML throws out of the method.
+				// assets that LoadLevel reads. A missing file or folder is skipped; malformed XML
+				// throws out of the method.
 				filePath = GetFilePath ("Level" + i + "Data.xml", "MyGame");
 				XmlDocument xmlDoc = new XmlDocument ();
 				xmlDoc.XmlResolver = null;
@@ -212,6 +212,8 @@ public class LevelManager : MonoBehaviour
 				//if the xml is sucessfully read it is added to the level list
 				liReturn.Add (i);
 			} catch (FileNotFoundException) {
+				//do nothing
+			} catch (DirectoryNotFoundException) {
 				//do nothing
 			}
 		}

@@ -71,8 +71,8 @@ public class LevelSelectionManager : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
 			// mbEscapePressed is set by OnBackButtonClicked, so further Escape presses cannot
-			// start the exit animation again.
-			if(!mbEscapePressed)
+			// start the exit animation again. Before the wheel is built there is nothing to close.
+			if(!mbEscapePressed && moParent != null)
 			{
 				strDownBtnName = "BackButton";
             	OnBackButtonClicked();
@@ -93,6 +93,7 @@ public class LevelSelectionManager : MonoBehaviour
 					// sizes below the camera, so Atan2 gives the touch's angle around the wheel.
 					posDown = new Vector3((posDown.x - centre.x),(posDown.y - centre.y),posDown.z);
 					mfDownAngle = Mathf.Atan2(posDown.y,posDown.x);
+					mfCurrentAngle = mfDownAngle;
 					v3Rotation = moParent.transform.localEulerAngles;
 					// v3TempRotation keeps the wheel's angle at touch-down. The release code uses
 					// it to tell whether the start angle was near zero degrees.
@@ -493,10 +494,10 @@ public class LevelSelectionManager : MonoBehaviour
 			nDegrees = 90;
 		}
 		Vector3 vel = new Vector3(v3Rotation.x,v3Rotation.y,v3Rotation.z + nDegrees);
-		// The target z angle picks which page dot the marker moves to. Any angle not listed, such
-		// as -180 or 450, falls back to dot 4. The marker is then set there at once, so the dot
-		// glide in Update has nothing left to do.
-		switch((int)vel.z)
+		// The target z angle, rounded to whole degrees and taken below 360, picks which page dot
+		// the marker moves to. The marker is then set there at once, so the dot glide in Update
+		// has nothing left to do.
+		switch(Mathf.RoundToInt(vel.z) % 360)
         {
             case 0:
 			case 360:
@@ -674,9 +675,9 @@ public class LevelSelectionManager : MonoBehaviour
 				}
 				else
 				{
-					Animations.Fade(childofchild.gameObject, 1f, 0f, _fOutActionTime,_fInDelay,_eBtnOutActionType,0, false, false, delegate(object obj1)
+					Animations.Fade(childofchild.gameObject, 1f, 0f, _fOutActionTime,_fOutDelay,_eBtnOutActionType,0, false, false, delegate(object obj1)
 			        {
-			            StartUpAnimationCallBack();     
+			            EndAnimationCallBack();     
 			        });
 				}
 			}

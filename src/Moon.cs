@@ -11,8 +11,8 @@ public class Moon : MonoBehaviour , IObject{
 	#region EDITABLE
 	public float _fShift;//The distance to move
 	public float _fDamping;
-	[Range(0f,10f)]
-	public float _fSmoothNess;//The compensation factor of damping
+	[Range(0.1f,10f)]
+	public float _fSmoothNess=1f;//The compensation factor of damping
 	public float _fBallForce;
 	#endregion
 	//-------------MEMBER-VARIBLE(S)------------------------
@@ -58,8 +58,8 @@ public class Moon : MonoBehaviour , IObject{
 		mpMaterial=collider2D.sharedMaterial;
 		mfDrag=rigidbody2D.drag;
 		mfAngularDrag=rigidbody2D.angularDrag;
-		// The rest position is cached once; the shake offsets from it, so a piece moved after
-		// Start snaps back to this point.
+		// The shake offsets from this rest position; SwitchToPlayMode takes it again after the
+		// piece was moved in edit mode.
 		mfPosX=transform.position.x;
 		mfPosY=transform.position.y;
 	}//Start ()
@@ -97,9 +97,9 @@ public class Moon : MonoBehaviour , IObject{
 			// (1,0), x moves up to 0.5 on each side of the rest position.
 			transform.position=new Vector3(mfPosX+ Mathf.Sin(mfX)* mfShift*v2Dir.x, mfPosY+ Mathf.Sin(mfX)* mfShift*v2Dir.y, transform.position.z);
 			
-			// Lerp toward 0 rarely reaches exactly 0, so this stop condition may not be met for a
-			// long time.
-			if(mfShift==0.0F)
+			// Lerp toward 0 never reaches exactly 0, so the shake ends once the distance is at or
+			// below 0.01.
+			if(mfShift<=0.01F)
 			{
 				mbShake=false;
 			}
@@ -127,6 +127,8 @@ public class Moon : MonoBehaviour , IObject{
 	public void SwitchToPlayMode()
 	{
 		mbIsEditMode=false;
+		mfPosX=transform.position.x;
+		mfPosY=transform.position.y;
 		collider2D.sharedMaterial=mpMaterial;
 		rigidbody2D.drag=mfDrag;
 		rigidbody2D.angularDrag=mfAngularDrag;

@@ -254,7 +254,9 @@ public class Player : MonoBehaviour , IObject
 
 	public void PlayThrowAnimation(float pfSpeed)
 	{
-		// Starts at index 1, so the first throw sprite is only shown again on the way back.
+		// Starts at index 1, so the first throw sprite is only shown again on the way back. The
+		// resting height is taken where the player now stands, beside the ball.
+		mfPosY   = transform.position.y;
 		mfBase   = mfPosY;
 		_fInterval = pfSpeed;
 		mbThrow    = true;
@@ -278,9 +280,6 @@ public class Player : MonoBehaviour , IObject
 		mbSad    = false;
 	}
 
-	/// <summary>
-	/// Leaves mbHappy unchanged, so a running happy animation keeps playing alongside hold-idle.
-	/// </summary>
 	public void PlayHoldIdleAnimation()
 	{
 		miIndex = 0;
@@ -289,6 +288,7 @@ public class Player : MonoBehaviour , IObject
 		mbIdle = false;
 		mbGoback = false;
 		mbSad    = false;
+		mbHappy  = false;
 	}
 
 	public void PlayHappyAnimation()

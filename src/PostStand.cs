@@ -12,8 +12,8 @@ public class PostStand : MonoBehaviour , IObject
 	public float _fAnimationInterval;
 	public float _fAngle;
 	public float _fDamping;
-	[Range(0f,10f)]
-	public float _fSmoothNess;//The compensation factor of damping
+	[Range(0.1f,10f)]
+	public float _fSmoothNess=1f;//The compensation factor of damping
 	#endregion
 	//-------------MEMBER-VARIBLE(S)------------------------
 	private PhysicsMaterial2D mpMaterial;

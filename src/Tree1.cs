@@ -11,8 +11,8 @@ public class Tree1 : MonoBehaviour , IObject
 	public GameObject _oLeafEffect;
 	public float       _fAngle;
 	public float       _fDamping;
-	[Range(0, 10)]
-	public float	   _fSmoothNess;
+	[Range(0.1f, 10)]
+	public float	   _fSmoothNess = 1f;
 	public float       _fBallForce;
 	#endregion
 	
@@ -137,8 +137,7 @@ public class Tree1 : MonoBehaviour , IObject
 			// mfShift decays toward zero each frame; the sway ends once it falls to 0.2 degrees or
 			// less.
 			mfShift = Mathf.Lerp(mfShift , 0.0f , Time.deltaTime * _fDamping);
-			// Phase step per frame; with _fSmoothNess 2 each frame adds 0.1 radians, and a value
-			// of 0 makes the step infinite.
+			// Phase step per frame; with _fSmoothNess 2 each frame adds 0.1 radians.
 			mfX    += (0.2f)/_fSmoothNess;
 			transform.localEulerAngles =  new Vector3(0,0,0) + new Vector3(0,0,Mathf.Sin(mfX) * mfShift);
 			if(mfShift <= 0.2f)

@@ -210,19 +210,19 @@ public class Zoom_And_Pan : MonoBehaviour {
                             Camera.main.orthographicSize -= 0.3f;
                         }
 
-                        Cameraposition = new Vector3(Camerapositionratio.x - PosX, Camerapositionratio.y - PosY, Camera.main.transform.position.z);
+                        Cameraposition = Camera.main.transform.position;
                         Vector3 ca = Cameraposition;
                         if (Cameraposition.x >= _XBoundaryPositive) {
                             ca.x = _XBoundaryPositive;
                         }
-                        if (Cameraposition.x <= -_XBoundaryPositive) {
-                            ca.x = -_XBoundaryPositive;
+                        if (Cameraposition.x <= Camera.main.orthographicSize * Camera.main.aspect) {
+                            ca.x = Camera.main.orthographicSize * Camera.main.aspect;
                         }
                         if (Cameraposition.y >= _YBoundaryPositive) {
                             ca.y = _YBoundaryPositive;
                         }
-                        if (Cameraposition.y <= -_YBoundaryPositive) {
-                            ca.y = -_YBoundaryPositive;
+                        if (Cameraposition.y <= Camera.main.orthographicSize) {
+                            ca.y = Camera.main.orthographicSize;
                         }
                         Camera.main.transform.position = ca;
                         // Spread is re-measured each frame, so zoom direction follows the latest

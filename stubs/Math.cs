@@ -150,6 +150,8 @@ namespace UnityEngine
 		public static float Atan2(float pfY, float pfX) { return (float)Math.Atan2(pfY, pfX); }
 		public static float Abs(float pf) { return Math.Abs(pf); }
 		public static float Clamp01(float pf) { return pf < 0f ? 0f : (pf > 1f ? 1f : pf); }
+		public static float Sign(float pf) { return pf >= 0f ? 1f : -1f; }
+		public static int RoundToInt(float pf) { return (int)Math.Round(pf); }
 
 		public static float Lerp(float pfA, float pfB, float pfT)
 		{

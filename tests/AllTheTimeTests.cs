@@ -142,6 +142,16 @@ public class AllTheTimeTests
 		lTree.OnResume();
 		Host.Wait(0.1f);
 		Assert.NotEqual(0f, Host.Find("Tree1").transform.localEulerAngles.z);
+
+		// A piece moved in edit mode shakes about its new place once it plays.
+		Play.Game.InstantiateObject(16);
+		Host.Wait(0.05f);
+		GameObject lMoon = Host.Find("Moon");
+		lMoon.transform.position = new Vector3(10f, 20f, 0f);
+		lMoon.GetComponent<Moon>().SwitchToPlayMode();
+		Host.Hit("Moon");
+		Host.Wait(3f);
+		Assert.Equal(10f, lMoon.transform.position.x, 1);
 	}
 
 	[Fact]
@@ -151,6 +161,7 @@ public class AllTheTimeTests
 		string lRoot = Path.Combine(Path.GetTempPath(), "leveltest" + System.Guid.NewGuid().ToString("N"));
 		Application.dataPath = lRoot + "/Game/Assets";
 		LevelManager lLevels = GameObject.Find("LevelManager").GetComponent<LevelManager>();
+		Assert.Empty(lLevels.GetLevelList());
 		lLevels.WriteXMLData("<Level number=\"3\" balls=\"3\" target=\"110\" />", "Level3Data.xml", "MyGame");
 		string lPath = lLevels.GetFilePath("Level3Data.xml", "MyGame");
 		Assert.Equal(lRoot + "/Game/Documents/GameXmlDocuments/MyGame/Level3Data.xml", lPath);

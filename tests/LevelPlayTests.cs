@@ -49,6 +49,18 @@ public class LevelPlayTests
 		Assert.True(lBody.velocity.x > 0f && lBody.velocity.y > 0f);
 		Assert.Equal("BallDisable", Host.Find("Ball1").GetComponent<GUITexture>().texture.name);
 		Assert.Equal(1, Play.Game.BallThrown);
+
+		// A touch lifted without moving carries no force over from the last throw; the next
+		// throw eases the player from where it stands beside the ball.
+		Host.Rest();
+		Play.Frame(TouchPhase.Began, 176.7f, 106f);
+		Play.Frame(TouchPhase.Ended, 176.7f, 106f);
+		Assert.Equal(0f, Host.Ball().rigidbody2D.velocity.magnitude);
+		Host.Rest();
+		Host.Ball().transform.position = new Vector3(6f, 8f, 0f);
+		Play.Throw();
+		Host.Wait(1f);
+		Assert.Equal(7.5f, Host.Find("Player").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -123,6 +135,14 @@ public class LevelPlayTests
 		Host.Wait(2f);
 		Assert.NotNull(Host.Find("Star3"));
 		Assert.Contains("sound Star3", Play.Lines);
+
+		// Hold-idle asked for while a quicker happy animation runs replaces it.
+		Player lPlayer = Host.Find("Player").GetComponent<Player>();
+		lPlayer._fHappyInterval = 0.05f;
+		lPlayer.PlayHappyAnimation();
+		lPlayer.PlayHoldIdleAnimation();
+		Host.Wait(0.3f);
+		Assert.StartsWith("HoldIdle", lPlayer.GetComponent<SpriteRenderer>().sprite.name);
 
 		Host.Tap("NextButton");
 		Host.Wait(1.5f);

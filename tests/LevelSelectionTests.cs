@@ -39,13 +39,30 @@ public class LevelSelectionTests
 		Host.Wait(1f);
 		Assert.Equal(90f, lWheel.localEulerAngles.z, 2);
 		Assert.Equal(19f, GameObject.Find("Dot(Clone)").transform.position.x, 2);
+
+		// A tap with no move frame compares its own angle, not the last swipe's.
+		Play.Frame(TouchPhase.Began, 777f, 318f);
+		Play.Frame(TouchPhase.Ended, 777f, 318f);
+		Host.Wait(1f);
+		Assert.Equal(90f, lWheel.localEulerAngles.z, 2);
+
+		// A tween's end read back just under the whole angle still picks the page's dot.
+		lWheel.localEulerAngles = new Vector3(0f, 0f, 89.9999f);
+		Host.Drag(777f, 318f, 70f, 318f);
+		Host.Wait(1f);
+		Assert.Equal(21f, GameObject.Find("Dot(Clone)").transform.position.x, 2);
 	}
 
 	[Fact]
 	public void Job13_Back()
 	{
 		Play.Start();
-		Play.OpenLevelSelection();
+		Host.Tap("PlayButton");
+		Host.Wait(1.2f);
+		// Escape before the wheel is built has nothing to close yet.
+		Host.Key(KeyCode.Escape);
+		Host.Wait(1.8f);
+		Assert.True(Play.Open("LevelSelectionManager"));
 		Host.Key(KeyCode.Escape);
 		Host.Wait(2.5f);
 		Assert.Null(Host.Find("LevelSelectionManager(Clone)"));
