@@ -312,8 +312,8 @@ public class GameManager : MonoBehaviour
 
 		// UI layout is authored for an 848×636 reference screen. Each rect is scaled by these
 		// ratios; a 1696-pixel-wide screen gives WidthRatio = 2.
-		WidthRatio = (float)((float)Screen.width / 848f);
-		HeightRatio = (float)((float)Screen.height / 636f);
+		WidthRatio = Screen.width / 848f;
+		HeightRatio = Screen.height / 636f;
 		mbIsPlayMode = true;
 
 		miMainMenuCounter = 0;
@@ -331,10 +331,7 @@ public class GameManager : MonoBehaviour
 		mLevelManager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
 		mFocusPlayer = Camera.main.transform.GetComponent<FocusPlayer>();
 
-		// The allocated array is replaced on the next line, so objects refers to the
-		// LevelManager's own array rather than a copy.
-		objects = new GameObject[mLevelManager._arrObjects.Length];
-
+		// objects refers to the LevelManager's own array rather than a copy.
 		objects = mLevelManager._arrObjects;
 
 		_oBG.transform.position = new Vector3(23.993f, 18f, 10f);
@@ -369,7 +366,7 @@ public class GameManager : MonoBehaviour
 		{
 			if (IsPaused == false && IsLevelFailed == false && IsLevelCompleted == false)
 			{
-				Vector2 pv2MousePos = Input.mousePosition;
+				Vector2 v2MousePos = Input.mousePosition;
 
 				if (mbIsPlayMode == false)
 				{
@@ -380,7 +377,7 @@ public class GameManager : MonoBehaviour
 					// Touches on the pause or retry buttons must not start a throw. The mouse y is
 					// flipped because GUI rects measure from the top of the screen, while
 					// Input.mousePosition measures from the bottom.
-					if (!mrectPauseBtn.Contains(new Vector2(pv2MousePos.x, Screen.height - pv2MousePos.y)) && !mrectRetryBtn.Contains(new Vector2(pv2MousePos.x, Screen.height - pv2MousePos.y)))
+					if (!mrectPauseBtn.Contains(new Vector2(v2MousePos.x, Screen.height - v2MousePos.y)) && !mrectRetryBtn.Contains(new Vector2(v2MousePos.x, Screen.height - v2MousePos.y)))
 					{
 						HandleMouseButton();
 					}
@@ -524,11 +521,11 @@ public class GameManager : MonoBehaviour
 
 		rectCreate = new Rect(new Vector2(rectListBox.x + rectListBox.width, rectListBox.y), new Vector2(rectListBox.width, rectListBox.height));
 
-		rectNumberOfBalls = new Rect(new Vector2(100f * WidthRatio, (float)0), new Vector2(30f * WidthRatio, 30f * HeightRatio));
+		rectNumberOfBalls = new Rect(new Vector2(100f * WidthRatio, 0f), new Vector2(30f * WidthRatio, 30f * HeightRatio));
 
-		rectGoalsNeedtoDone = new Rect(new Vector2(150f * WidthRatio, (float)20), new Vector2(55f * WidthRatio, 30f * HeightRatio));
+		rectGoalsNeedtoDone = new Rect(new Vector2(150f * WidthRatio, 20f), new Vector2(55f * WidthRatio, 30f * HeightRatio));
 
-		rectLevelNumber = new Rect(new Vector2(Screen.width - (295f * WidthRatio), (float)10), new Vector2(30f * WidthRatio, 30f * HeightRatio));
+		rectLevelNumber = new Rect(new Vector2(Screen.width - (295f * WidthRatio), 10f), new Vector2(30f * WidthRatio, 30f * HeightRatio));
 
 		rectRetryOnLevelComplete = new Rect(new Vector2((Screen.width / 2) - (150f * WidthRatio), (Screen.height / 2)), new Vector2(150f * WidthRatio, 70f * HeightRatio));
 
@@ -540,9 +537,9 @@ public class GameManager : MonoBehaviour
 
 		rectLevelFailedLabel = new Rect(new Vector2((Screen.width / 2) - (100f * WidthRatio), (Screen.height / 2) - (50)), new Vector2(200f * WidthRatio, 50f * HeightRatio));
 
-		rectNextButton = new Rect(new Vector2(Screen.width - (350f * WidthRatio), (float)(10f * HeightRatio)), new Vector2(50f * WidthRatio, 40f * HeightRatio));
+		rectNextButton = new Rect(new Vector2(Screen.width - (350f * WidthRatio), 10f * HeightRatio), new Vector2(50f * WidthRatio, 40f * HeightRatio));
 
-		rectPrevButton = new Rect(new Vector2(Screen.width - (400f * WidthRatio), (float)(10f * HeightRatio)), new Vector2(50f * WidthRatio, 40f * HeightRatio));
+		rectPrevButton = new Rect(new Vector2(Screen.width - (400f * WidthRatio), 10f * HeightRatio), new Vector2(50f * WidthRatio, 40f * HeightRatio));
 
 		rectLeftArrow = new Rect(new Vector2(0f, Screen.height - (70f * HeightRatio)), new Vector2(70f * WidthRatio, 70f * HeightRatio));
 
@@ -1053,7 +1050,7 @@ public class GameManager : MonoBehaviour
 		moGamePlayScreenManager = (GameObject)Instantiate(_oGamePlayScreenManager, Vector3.zero, Quaternion.identity);
 		yield return new WaitForSeconds(0.000001f);
 
-		mGamePlayHandler = GameObject.Find("GamePlayScreen(Clone)").gameObject.GetComponent<GamePlayHandler>();
+		mGamePlayHandler = GameObject.Find("GamePlayScreen(Clone)").GetComponent<GamePlayHandler>();
 	}
 
 	public void DestroyGamePlayScreen()
@@ -1156,17 +1153,15 @@ public class GameManager : MonoBehaviour
 			liPlatform = 3;
 		}
 
-		GameObject oObjCreate = null;
-
-		Vector3 pLocalScale = _oArrBase[liPlatform].transform.localScale;
+		Vector3 v3BaseScale = _oArrBase[liPlatform].transform.localScale;
 
 		//Ground
-		oObjCreate = (GameObject)Instantiate(_oArrBase[liPlatform], new Vector3(0, 0, 0), Quaternion.AngleAxis(180, Vector3.up));
+		GameObject oObjCreate = (GameObject)Instantiate(_oArrBase[liPlatform], new Vector3(0, 0, 0), Quaternion.AngleAxis(180, Vector3.up));
 		float lfScaleCamera = (Camera.main.orthographicSize * Camera.main.aspect) / 10.24f;
 		// The ground width follows the camera's half-width divided by 10.24, so it spans the
 		// visible field on any aspect ratio.
-		oObjCreate.transform.localScale = new Vector3(lfScaleCamera, 2.36f, pLocalScale.z);
-		oObjCreate.transform.position = new Vector3((float)(HorizontalSize / 2f), (float)(2.81f), (float)0f);
+		oObjCreate.transform.localScale = new Vector3(lfScaleCamera, 2.36f, v3BaseScale.z);
+		oObjCreate.transform.position = new Vector3(HorizontalSize / 2f, 2.81f, 0f);
 		oObjCreate.name = _oArrBase[liPlatform].name;
 
 		//Boundry Left
@@ -1174,19 +1169,19 @@ public class GameManager : MonoBehaviour
 		oObjCreate.transform.localScale = new Vector3(1f, VerticalSize * 6f, 1f);
 		// The side walls sit just outside the visible width, centred on the field. Each is
 		// VerticalSize × 6 tall and rests on y = 0.
-		oObjCreate.transform.position = new Vector3((float)(HorizontalSize / 2f - Camera.main.orthographicSize * Camera.main.aspect - oObjCreate.transform.localScale.x / 2f), (float)(oObjCreate.transform.localScale.y / 2f), (float)0);
+		oObjCreate.transform.position = new Vector3(HorizontalSize / 2f - Camera.main.orthographicSize * Camera.main.aspect - oObjCreate.transform.localScale.x / 2f, oObjCreate.transform.localScale.y / 2f, 0f);
 		oObjCreate.layer = 9;
 		oObjCreate.name = "LeftBoundry";
 
 		//Boundry right
 		oObjCreate = (GameObject)Instantiate(_oBoundry, new Vector3(0, 0, 0), Quaternion.identity);
-		oObjCreate.transform.localScale = new Vector3(1f, (float)VerticalSize * 6f, 1f);
-		oObjCreate.transform.position = new Vector3((float)(HorizontalSize / 2f + Camera.main.orthographicSize * Camera.main.aspect + oObjCreate.transform.localScale.x / 2f), (float)(oObjCreate.transform.localScale.y / 2f), (float)0);
+		oObjCreate.transform.localScale = new Vector3(1f, VerticalSize * 6f, 1f);
+		oObjCreate.transform.position = new Vector3(HorizontalSize / 2f + Camera.main.orthographicSize * Camera.main.aspect + oObjCreate.transform.localScale.x / 2f, oObjCreate.transform.localScale.y / 2f, 0f);
 		oObjCreate.layer = 9;
 		oObjCreate.name = "RightBoundry";
 
 		//BackGround
-		GameObject oBackGround = (GameObject)Instantiate(_oArrBackGround[liPlatform], new Vector3((float)(HorizontalSize / 2f), (float)(VerticalSize / 2f), (float)2f), Quaternion.AngleAxis(180, Vector3.up));
+		GameObject oBackGround = (GameObject)Instantiate(_oArrBackGround[liPlatform], new Vector3(HorizontalSize / 2f, VerticalSize / 2f, 2f), Quaternion.AngleAxis(180, Vector3.up));
 		lfScaleCamera = (Camera.main.orthographicSize * Camera.main.aspect) / 10.24f;
 		oBackGround.transform.localScale = new Vector3(lfScaleCamera, 2.34635f, 1f);
 		oBackGround.name = _oArrBackGround[liPlatform].name;
@@ -1195,9 +1190,9 @@ public class GameManager : MonoBehaviour
 		if (liPlatform == 0 || liPlatform == 1)
 		{
 			//Single Cloud
-			Instantiate(_oCloud1, new Vector3((float)HorizontalSize / 2f - (float)HorizontalSize, 27.8f), Quaternion.identity);
-			Instantiate(_oCloud2, new Vector3((float)HorizontalSize / 2f, 27.8f), Quaternion.identity);
-			Instantiate(_oCloud1, new Vector3((float)HorizontalSize / 2f + (float)HorizontalSize, 27.8f), Quaternion.identity);
+			Instantiate(_oCloud1, new Vector3(HorizontalSize / 2f - HorizontalSize, 27.8f), Quaternion.identity);
+			Instantiate(_oCloud2, new Vector3(HorizontalSize / 2f, 27.8f), Quaternion.identity);
+			Instantiate(_oCloud1, new Vector3(HorizontalSize / 2f + HorizontalSize, 27.8f), Quaternion.identity);
 		}
 
 
@@ -1205,25 +1200,25 @@ public class GameManager : MonoBehaviour
 		switch (liPlatform)
 		{
 			case 0:
-				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3((float)(HorizontalSize / 2f), (float)(VerticalSize), (float)-1f), Quaternion.AngleAxis(180, Vector3.up));
+				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3(HorizontalSize / 2f, VerticalSize, -1f), Quaternion.AngleAxis(180, Vector3.up));
 				oBackGround.transform.localScale = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) * 2, 1f, 1f);
 				oBackGround.name = _oArrBGEffects[liPlatform].name;
 				break;
 
 			case 1:
-				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3((float)(HorizontalSize / 2f), (float)(VerticalSize), (float)-1f), Quaternion.AngleAxis(180, Vector3.up));
+				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3(HorizontalSize / 2f, VerticalSize, -1f), Quaternion.AngleAxis(180, Vector3.up));
 				oBackGround.transform.localScale = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) * 2, 1f, 1f);
 				oBackGround.name = _oArrBGEffects[liPlatform].name;
 				break;
 
 			case 2:
-				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3((float)(HorizontalSize / 2f), (float)(VerticalSize / 2f), -1), Quaternion.AngleAxis(180, Vector3.up));
-				oBackGround.transform.localScale = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) * 2, (float)VerticalSize, 1f);
+				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3(HorizontalSize / 2f, VerticalSize / 2f, -1), Quaternion.AngleAxis(180, Vector3.up));
+				oBackGround.transform.localScale = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) * 2, VerticalSize, 1f);
 				oBackGround.name = _oArrBGEffects[liPlatform].name;
 				break;
 
 			case 3:
-				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3((float)(HorizontalSize / 2f), (float)(VerticalSize + 1f), (float)-1f), Quaternion.AngleAxis(180, Vector3.up));
+				oBackGround = (GameObject)Instantiate(_oArrBGEffects[liPlatform], new Vector3(HorizontalSize / 2f, VerticalSize + 1f, -1f), Quaternion.AngleAxis(180, Vector3.up));
 				oBackGround.transform.localScale = new Vector3((Camera.main.orthographicSize * Camera.main.aspect) * 2, 1f, 1f);
 				oBackGround.name = _oArrBGEffects[liPlatform].name;
 				break;
@@ -1255,10 +1250,7 @@ public class GameManager : MonoBehaviour
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
-			Collider2D mouseCollider = null;
-			
-			
-			mouseCollider = Physics2D.GetRayIntersection(ray, 100f).collider;
+			Collider2D mouseCollider = Physics2D.GetRayIntersection(ray, 100f).collider;
 			
 			if (mouseCollider == true)
 			{
@@ -1270,7 +1262,7 @@ public class GameManager : MonoBehaviour
 						
 						if(mouseCollider.transform.name == "HangingBase")
 						{
-							moSlectedObject = mouseCollider.transform.parent.transform.parent.gameObject;
+							moSlectedObject = mouseCollider.transform.parent.parent.gameObject;
 						}
 						else
 						{
@@ -1395,13 +1387,11 @@ public class GameManager : MonoBehaviour
 							Destroy(obj);
 						}
 						
-						GameObject oDotDown = null;
-
 						Vector2 v2LocalScale = _oPathMaker.transform.localScale;
 						
 						for (int liCounter = 0; liCounter < arrTrajectoryPoints.Length; liCounter++)
 						{
-							oDotDown = (GameObject)Instantiate(_oPathMaker, arrTrajectoryPoints[liCounter], Quaternion.identity);
+							GameObject oDotDown = (GameObject)Instantiate(_oPathMaker, arrTrajectoryPoints[liCounter], Quaternion.identity);
 							// Each successive dot is 1/8 smaller than the previous one on both
 							// axes, so the tenth dot is 9/8 units smaller than the prefab. The
 							// prefab scale must stay above that, or the last dots get zero or
@@ -1432,11 +1422,7 @@ public class GameManager : MonoBehaviour
 							
 							foreach (GameObject obj in arrObj)
 							{
-								GameObject oDotDown = null;
-								
-								
-								
-								oDotDown = (GameObject)Instantiate(_oPathMakerStay, obj.transform.position, Quaternion.identity);
+								GameObject oDotDown = (GameObject)Instantiate(_oPathMakerStay, obj.transform.position, Quaternion.identity);
 								oDotDown.transform.localScale = obj.transform.localScale;
 								
 								Destroy(obj);
@@ -1449,9 +1435,9 @@ public class GameManager : MonoBehaviour
 								// The animation time shrinks as the throw gets stronger: |force| =
 								// 12 gives 0.05. A zero-length drag makes the division infinite,
 								// so a fixed 0.001 is used instead.
-								if ((float)(0.6f / Mathf.Sqrt(force.x * force.x + force.y * force.y)) != float.PositiveInfinity)
+								if (0.6f / Mathf.Sqrt(force.x * force.x + force.y * force.y) != float.PositiveInfinity)
 								{
-									moPlayer.GetComponent<Player>().PlayThrowAnimation((float)(0.6f / Mathf.Sqrt(force.x * force.x + force.y * force.y)));
+									moPlayer.GetComponent<Player>().PlayThrowAnimation(0.6f / Mathf.Sqrt(force.x * force.x + force.y * force.y));
 								}
 								else
 								{
@@ -1794,61 +1780,41 @@ public class GameManager : MonoBehaviour
 
 	private void SwitchObjectsToPlayMode()
 	{
-		GameObject[] arrObjects;
-			
-		arrObjects = GameObject.FindGameObjectsWithTag("Object");
-		
-		IObject temp = null;
+		GameObject[] arrObjects = GameObject.FindGameObjectsWithTag("Object");
+
 		foreach (GameObject obj in arrObjects)
 		{
-			temp = (IObject)(obj.GetComponent(typeof(IObject)));
-			
-			temp.SwitchToPlayMode();
+			((IObject)obj.GetComponent(typeof(IObject))).SwitchToPlayMode();
 		}
 	}
 
 	private void SwitchObjectsToEditMode()
 	{
-		GameObject[] arrObjects;
-		
-		arrObjects = GameObject.FindGameObjectsWithTag("Object");
-		
-		IObject temp = null;
+		GameObject[] arrObjects = GameObject.FindGameObjectsWithTag("Object");
+
 		foreach (GameObject obj in arrObjects)
 		{
-			temp = (IObject)(obj.GetComponent(typeof(IObject)));
-			
-			temp.SwitchToEditMode();
+			((IObject)obj.GetComponent(typeof(IObject))).SwitchToEditMode();
 		}
 	}
 
 	public void PauseObjects()
 	{
-		GameObject[] arrObjects;
+		GameObject[] arrObjects = GameObject.FindGameObjectsWithTag("Object");
 
-		arrObjects = GameObject.FindGameObjectsWithTag("Object");
-
-		IObject temp = null;
-		foreach(GameObject obj in arrObjects)
+		foreach (GameObject obj in arrObjects)
 		{
-			temp = (IObject)(obj.GetComponent(typeof(IObject)));
-
-			temp.OnPause();
+			((IObject)obj.GetComponent(typeof(IObject))).OnPause();
 		}
 	}
 
 	public void ResumeObjects()
 	{
-		GameObject[] arrObjects;
-		
-		arrObjects = GameObject.FindGameObjectsWithTag("Object");
-		
-		IObject temp = null;
-		foreach(GameObject obj in arrObjects)
+		GameObject[] arrObjects = GameObject.FindGameObjectsWithTag("Object");
+
+		foreach (GameObject obj in arrObjects)
 		{
-			temp = (IObject)(obj.GetComponent(typeof(IObject)));
-			
-			temp.OnResume();
+			((IObject)obj.GetComponent(typeof(IObject))).OnResume();
 		}
 	}
 
@@ -1896,5 +1862,5 @@ public class GameManager : MonoBehaviour
 	{
 		mGamePlayHandler.PlayHelpAnimation();
 	}
+	#endregion
 }
-#endregion
