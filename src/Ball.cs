@@ -94,8 +94,8 @@ public class Ball : MonoBehaviour, IObject
         // plays at 0.5 and anything at 40 or faster plays at 1.
         float magnitude = 40;
 
-        float currentVelocity = this.transform.rigidbody2D.velocity.magnitude;
-        float mult = UnityEngine.Mathf.Clamp01((currentVelocity / magnitude));
+        float currentVelocity = rigidbody2D.velocity.magnitude;
+        float mult = Mathf.Clamp01(currentVelocity / magnitude);
         
         // Ground bases score only on a hard landing above 8.8; slower contacts fall through to the
         // switch, which has no case for them, so they do nothing. The early return keeps a base

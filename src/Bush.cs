@@ -79,7 +79,7 @@ public class Bush : MonoBehaviour, IObject
             // Phase step per frame; _fSmoothNess 2 gives 0.1 radians.
             mfX += 0.2f / _fSmoothNess;
             // Tilt is a sine wave scaled by the shrinking amplitude; it starts at _fAngle degrees.
-            transform.localEulerAngles = new Vector3(0, 0, 0 + Mathf.Sin(mfX) * mfShift);
+            transform.localEulerAngles = new Vector3(0, 0, Mathf.Sin(mfX) * mfShift);
 
             // Below 0.2 degrees the sway ends and the state resets for the next hit.
             if (mfShift <= 0.2f)

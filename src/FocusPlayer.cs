@@ -94,11 +94,11 @@ public class FocusPlayer : MonoBehaviour {
         {
             // MoveTowards, unlike Lerp, reaches 18 exactly, so the equality test below can become
             // true.
-            Camera.main.orthographicSize = Mathf.MoveTowards(Camera.main.orthographicSize, (float)miZoomOut, Time.deltaTime * 6f);
+            Camera.main.orthographicSize = Mathf.MoveTowards(Camera.main.orthographicSize, miZoomOut, Time.deltaTime * 6f);
 
             transform.position = Vector3.Lerp(transform.position, v3Pos, Time.deltaTime * 4f);
 
-            if (Camera.main.orthographicSize == (float)miZoomOut)
+            if (Camera.main.orthographicSize == miZoomOut)
             {
                 // Position is snapped only once the height is within 0.1 of 18, so the pop-up
                 // shows after both size and height have settled.

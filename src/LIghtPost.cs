@@ -87,7 +87,7 @@ public class LIghtPost : MonoBehaviour , IObject  {
 			// Phase advance is per frame rather than per second, so the swing speed depends on the
 			// frame rate.
 			mfX+=0.2f/_fSmoothNess;
-			transform.localEulerAngles=new Vector3(0, 0, 0+ Mathf.Sin(mfX)* mfShift);
+			transform.localEulerAngles=new Vector3(0, 0, Mathf.Sin(mfX)* mfShift);
 
 			// Lerp never reaches 0 exactly, so the animation stops once the amplitude is at or
 			// below 0.2 degrees.

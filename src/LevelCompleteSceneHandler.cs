@@ -323,7 +323,7 @@ public class LevelCompleteSceneHandler : GUIItemsManager {
 	private void OnMenuButtonClicked(){
 		// The stars are pushed down once the star background starts its exit, so the effects leave
 		// together with the screen.
-		base.Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
+		Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
 		mGameManager.PlayClickSound();
 		// The gameplay screen is destroyed only on the way to the main menu; retry and next reload
 		// a level instead.
@@ -336,7 +336,7 @@ public class LevelCompleteSceneHandler : GUIItemsManager {
 	/// called when retry button is clidk
 	/// </summary>
 	private void OnRetryButtonClicked(){
-		base.Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
+		Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
 		mGameManager.PlayClickSound();
 		_screenManager.closeScreenManager ();
 		mGameManager.LoadLevel (mGameManager.LevelNumber);
@@ -347,7 +347,7 @@ public class LevelCompleteSceneHandler : GUIItemsManager {
 	/// called when next button is clicked
 	/// </summary>
 	private void OnNextButtonClicked(){
-		base.Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
+		Invoke("MoveStarsDown",mscrExitStarImage._InitialStartDelay);
 		mGameManager.PlayClickSound();
 		_screenManager.closeScreenManager ();
 		// This is reached only when the next button is active, which is disabled on the last

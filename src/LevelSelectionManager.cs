@@ -691,7 +691,7 @@ public class LevelSelectionManager : MonoBehaviour
 			{
 				if(childofchild.name != "Holder")
 				{
-					int levelIdx = Convert.ToInt32(childofchild.name.ToString().Substring(6));
+					int levelIdx = Convert.ToInt32(childofchild.name.Substring(6));
 					if(levelIdx <= miLevelUnlocked)
 					{
 					childofchild.Find("Lock").gameObject.SetActive(false);

@@ -95,7 +95,7 @@ public class MainMenuHandler : GUIItemsManager
 		// The beam starts fully transparent so the fade-in runs from alpha 0 up to 1.
 		Color c = msBeam.color;
 		c.a = 0;
-		msBeam.renderer.material.color = c;
+		msBeam.material.color = c;
 		StartFadeIn();
 
 		// The toggles stay untappable until the panel is opened, because they start folded behind
@@ -133,11 +133,11 @@ public class MainMenuHandler : GUIItemsManager
 		}
 		if(mbFadeIn)
 		{
-			Color c = msBeam.renderer.material.color;
+			Color c = msBeam.material.color;
 			// The step is 1/_fFadeInTime per second, so alpha goes from 0 to 1 in _fFadeInTime
 			// seconds; e.g. 0.5 gives 0.5 seconds. A zero time divides by zero.
 			c.a = Mathf.MoveTowards(c.a,1,Time.deltaTime/_fFadeInTime);
-			msBeam.renderer.material.color = new Color(c.r,c.g,c.b,c.a);
+			msBeam.material.color = new Color(c.r,c.g,c.b,c.a);
 			// MoveTowards lands exactly on its target, so this equality test does end the fade.
 			if(msBeam.material.color.a == 1)
 			{
@@ -146,9 +146,9 @@ public class MainMenuHandler : GUIItemsManager
 		}
 		if(mbFadeOut)
 		{
-			Color c = msBeam.renderer.material.color;
+			Color c = msBeam.material.color;
 			c.a = Mathf.MoveTowards(c.a,0,Time.deltaTime/_fFadeOutTime);
-			msBeam.renderer.material.color = new Color(c.r,c.g,c.b,c.a);
+			msBeam.material.color = new Color(c.r,c.g,c.b,c.a);
 			if(msBeam.material.color.a == 0)
 			{
 				mbFadeOut = false;
@@ -334,7 +334,7 @@ public class MainMenuHandler : GUIItemsManager
 	void OnSoundButtonClicked(string pStrName)
 	{
 		// Any name other than "SoundOn" turns sound off.
-		bool bIsSoundOn = pStrName == "SoundOn"?true:false;
+		bool bIsSoundOn = pStrName == "SoundOn";
 		DataHandler.SetSoundStatus(bIsSoundOn);
 		mGameManager.PlayClickSound();
 		Debug.Log(pStrName);

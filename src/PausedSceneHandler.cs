@@ -176,7 +176,7 @@ public class PausedSceneHandler : GUIItemsManager
 
 	void OnSoundButtonClicked(string pStrName)
 	{
-		bool bIsSoundOn = pStrName == "SoundOn"?true:false;
+		bool bIsSoundOn = pStrName == "SoundOn";
 		DataHandler.SetSoundStatus(bIsSoundOn);
 		mGameManager.PlayClickSound();
 	}

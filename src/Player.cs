@@ -89,7 +89,7 @@ public class Player : MonoBehaviour , IObject
 		mfPosY   		 = transform.position.y;
 		mbThrow  		 = false;
 		mbGoback 		 = false;
-		mSpriteRenderer  = gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+		mSpriteRenderer  = gameObject.GetComponent<SpriteRenderer>();
 		// The player starts in the hold-idle pose, before any throw.
 		PlayHoldIdleAnimation();
 	}
@@ -211,7 +211,7 @@ public class Player : MonoBehaviour , IObject
 	{
 		// Needs an object named "Ball"; the player sits 1.3 units to its side and 0.5 below,
 		// facing toward the screen centre.
-		GameObject oBall = GameObject.Find("Ball") as GameObject;
+		GameObject oBall = GameObject.Find("Ball");
 		Vector2 vBallPosition = oBall.transform.position;
 		// This holds the scale, not the position; only its x sign is changed.
 		Vector2 vPlayerPosition = transform.localScale;
@@ -236,7 +236,7 @@ public class Player : MonoBehaviour , IObject
 	/// </summary>
 	public void ChangePositionAndOrientation(bool pRight)
 	{
-		GameObject oBall = GameObject.Find("Ball") as GameObject;
+		GameObject oBall = GameObject.Find("Ball");
 		Vector2 vBallPosition = oBall.transform.position;
 		Vector2 vPlayerPosition = transform.localScale;
 		

@@ -119,7 +119,7 @@ public class PostStand : MonoBehaviour , IObject
 		{
 			mfShift=Mathf.Lerp(mfShift, 0f, Time.deltaTime * _fDamping);
 			mfX+=0.2f/_fSmoothNess;
-			transform.localEulerAngles=new Vector3(0, 0, 0+ Mathf.Sin(mfX)* mfShift);
+			transform.localEulerAngles=new Vector3(0, 0, Mathf.Sin(mfX)* mfShift);
 
 			// Lerp never reaches 0, so the animation ends at or below 0.2 degrees and the state is
 			// reset.
@@ -135,7 +135,7 @@ public class PostStand : MonoBehaviour , IObject
 			mfShift=Mathf.Lerp(mfShift, 0f, Time.deltaTime * _fDamping);
 			// A smaller phase step than the hit swing makes the vibration slower.
 			mfX+=0.15f/_fSmoothNess;
-			transform.localEulerAngles=new Vector3(0, 0, 0+ Mathf.Sin(mfX)* mfShift);
+			transform.localEulerAngles=new Vector3(0, 0, Mathf.Sin(mfX)* mfShift);
 			
 			if(mfShift<=0.2F)
 			{

@@ -138,7 +138,7 @@ public class Tree2 : MonoBehaviour , IObject
 			mfShift = Mathf.Lerp(mfShift , 0.0f , Time.deltaTime * _fDamping);
 			// Phase step per frame; with _fSmoothNess 2 each frame adds 0.1 radians.
 			mfX    += (0.2f)/_fSmoothNess;
-			transform.localEulerAngles =  new Vector3(0,0,0) + new Vector3(0,0,Mathf.Sin(mfX) * mfShift);
+			transform.localEulerAngles =  new Vector3(0,0,Mathf.Sin(mfX) * mfShift);
 			if(mfShift <= 0.2f)
 			{
 				mfX    = 0.0f;

@@ -136,14 +136,14 @@ public class Zoom_And_Pan : MonoBehaviour {
                     if (Cameraposition.x >= mGameManager.HorizontalSize - (Camera.main.orthographicSize * Camera.main.aspect)) {
                         tempcamerapos.x = mGameManager.HorizontalSize - (Camera.main.orthographicSize * Camera.main.aspect);
                     }
-                    if (Cameraposition.x <= 0f + (Camera.main.orthographicSize * Camera.main.aspect)) {
-                        tempcamerapos.x = 0f + (Camera.main.orthographicSize * Camera.main.aspect);
+                    if (Cameraposition.x <= Camera.main.orthographicSize * Camera.main.aspect) {
+                        tempcamerapos.x = Camera.main.orthographicSize * Camera.main.aspect;
                     }
                     if (Cameraposition.y >= mGameManager.VerticalSize - Camera.main.orthographicSize) {
                         tempcamerapos.y = mGameManager.VerticalSize - Camera.main.orthographicSize;
                     }
-                    if (Cameraposition.y <= 0f + Camera.main.orthographicSize) {
-                        tempcamerapos.y = 0f + Camera.main.orthographicSize;
+                    if (Cameraposition.y <= Camera.main.orthographicSize) {
+                        tempcamerapos.y = Camera.main.orthographicSize;
                     }
 
                     if (tempcamerapos.x != Camera.main.transform.position.x || tempcamerapos.y != Camera.main.transform.position.y)
@@ -198,14 +198,14 @@ public class Zoom_And_Pan : MonoBehaviour {
                         if(Vector3.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) < _fdistanceRatio)
                         {
                             Camera.main.orthographicSize += 0.3f;
-                            Camera.main.gameObject.transform.Translate(-RatioPos.x * Time.smoothDeltaTime, -RatioPos.y * Time.smoothDeltaTime, 0);
+                            Camera.main.transform.Translate(-RatioPos.x * Time.smoothDeltaTime, -RatioPos.y * Time.smoothDeltaTime, 0);
                         }
                         if(Vector3.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) > _fdistanceRatio)
                         {
                             // At minimum zoom only the size changes, so the view does not drift
                             // further.
                             if (Camera.main.orthographicSize > _fMinZoom) {
-                                Camera.main.gameObject.transform.Translate (RatioPos.x * Time.smoothDeltaTime, RatioPos.y * Time.smoothDeltaTime, 0);
+                                Camera.main.transform.Translate (RatioPos.x * Time.smoothDeltaTime, RatioPos.y * Time.smoothDeltaTime, 0);
                             }
                             Camera.main.orthographicSize -= 0.3f;
                         }
@@ -261,12 +261,12 @@ public class Zoom_And_Pan : MonoBehaviour {
         Vector3 touchscenter = ((Input.GetTouch(0).position + Input.GetTouch(1).position) * 0.5f);
         PosX = (touchscenter.x - Xaxis) * (16f * Camera.main.orthographicSize / 12f) / Xaxis;
         PosY = (touchscenter.y - Yaxis) * Camera.main.orthographicSize / Yaxis;
-        PosX = Camera.main.gameObject.transform.position.x + PosX;
-        PosY = Camera.main.gameObject.transform.position.y + PosY;
+        PosX = Camera.main.transform.position.x + PosX;
+        PosY = Camera.main.transform.position.y + PosY;
         // Offset from the camera to the pinch centre, used to move toward that point while
         // zooming.
-        RatioPos.x = - (Camera.main.gameObject.transform.position.x - PosX) / 1f;
-        RatioPos.y = - (Camera.main.gameObject.transform.position.y - PosY) / 1f;
+        RatioPos.x = - (Camera.main.transform.position.x - PosX);
+        RatioPos.y = - (Camera.main.transform.position.y - PosY);
     }
 
 	//capture Projectile
