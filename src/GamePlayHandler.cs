@@ -103,29 +103,29 @@ public class GamePlayHandler : GUIItemsManager
 		// _fButtonDSize 0.2 becomes 1.2.
 		if (Camera.main.aspect != 1.3333334F)
 		{
-			Vector3 v3SCale = scrPauseEntry._StartScale;
-			scrPauseEntry._StartScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			Vector3 v3Scale = scrPauseEntry._StartScale;
+			scrPauseEntry._StartScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrPauseEntry._EndScale;
-			scrPauseEntry._EndScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrPauseEntry._EndScale;
+			scrPauseEntry._EndScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrRetryEntry._StartScale;
-			scrRetryEntry._StartScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrRetryEntry._StartScale;
+			scrRetryEntry._StartScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrRetryEntry._EndScale;
-			scrRetryEntry._EndScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrRetryEntry._EndScale;
+			scrRetryEntry._EndScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrPauseExit._StartScale;
-			scrPauseExit._StartScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrPauseExit._StartScale;
+			scrPauseExit._StartScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrPauseExit._EndScale;
-			scrPauseExit._EndScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrPauseExit._EndScale;
+			scrPauseExit._EndScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrRetryExit._StartScale;
-			scrRetryExit._StartScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrRetryExit._StartScale;
+			scrRetryExit._StartScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 			
-			v3SCale = scrRetryExit._EndScale;
-			scrRetryExit._EndScale = new Vector3(v3SCale.x + _fButtonDSize, v3SCale.y + _fButtonDSize, v3SCale.z);
+			v3Scale = scrRetryExit._EndScale;
+			scrRetryExit._EndScale = new Vector3(v3Scale.x + _fButtonDSize, v3Scale.y + _fButtonDSize, v3Scale.z);
 		}
 		
 		moText = transform.Find("ArrowText").gameObject;

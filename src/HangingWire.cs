@@ -87,15 +87,15 @@ public class HangingWire : MonoBehaviour , IObject
 
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
+		Vector3 v3Scale=transform.localScale;
 		// Either branch negates x, so every call mirrors the piece; a scale of 2 becomes -2, and
 		// -2 becomes 2.
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 			
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -63,10 +63,10 @@ public class House : MonoBehaviour , IObject
 		if(pObj.transform.name=="Ball"){
 			// Unit vector from the ball to the house; negating it pushes the ball directly away
 			// from the house centre.
-			Vector2 temp=(transform.position-pObj.gameObject.transform.position).normalized;
+			Vector2 v2Direction=(transform.position-pObj.gameObject.transform.position).normalized;
 			// The force is a single AddForce impulse of _fBallForce along that direction, applied
 			// once per collision entry.
-			pObj.gameObject.rigidbody2D.AddForce(-temp*_fBallForce);
+			pObj.gameObject.rigidbody2D.AddForce(-v2Direction*_fBallForce);
 		}
 	}
 	#endregion
@@ -104,13 +104,13 @@ public class House : MonoBehaviour , IObject
 
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
+		Vector3 v3Scale=transform.localScale;
 		// Both branches negate x, so each call flips the mirror state.
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -68,8 +68,8 @@ public class IronGate : MonoBehaviour , IObject {
 		if(pObj.transform.name=="Ball"){
 			// Points from the ball to the gate; the negation below sends the ball away from the
 			// gate centre with force _fBallForce.
-			Vector2 temp=(transform.position-pObj.gameObject.transform.position).normalized;
-			pObj.gameObject.rigidbody2D.AddForce(-temp*_fBallForce);
+			Vector2 v2Direction=(transform.position-pObj.gameObject.transform.position).normalized;
+			pObj.gameObject.rigidbody2D.AddForce(-v2Direction*_fBallForce);
 		}
 	}
 	//--------------------------INTERFACE-METHOD(S)-----------
@@ -95,13 +95,13 @@ public class IronGate : MonoBehaviour , IObject {
 	
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
+		Vector3 v3Scale=transform.localScale;
 		// Negates x in both branches, so every call mirrors the gate.
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

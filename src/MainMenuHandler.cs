@@ -16,12 +16,12 @@ public class MainMenuHandler : GUIItemsManager
 	public GameObject _oBeam;
 	private MenuItemEntryAnim mscrEntrySettingBtn;
 	private MenuItemEntryAnim mscrPlayImage;
-	private MenuItemEntryAnim mscrPlayerIMage;
+	private MenuItemEntryAnim mscrPlayerImage;
 	private GUIToggleButton mscrMusicToggleButton;
 	private GUIToggleButton mscrSoundToggleButton;
 	private MenuItemExitAnim mscrExitMusicBtn;
 	private MenuItemExitAnim mscrExitSoundBtn;
-	private MenuItemExitAnim mscrExitBtnHoler;
+	private MenuItemExitAnim mscrExitBtnHolder;
 	public Camera _cBeamCamera;
 	public float _fFadeInTime;
 	public float _fFadeOutTime;
@@ -68,14 +68,14 @@ public class MainMenuHandler : GUIItemsManager
 		mscrSoundToggleButton = moSoundButton.GetComponent<GUIToggleButton>();
 		mscrExitMusicBtn = moMusicButton.GetComponent<MenuItemExitAnim>();
 		mscrExitSoundBtn = moSoundButton.GetComponent<MenuItemExitAnim>();
-		mscrExitBtnHoler = moButtonHolder.GetComponent<MenuItemExitAnim>();
+		mscrExitBtnHolder = moButtonHolder.GetComponent<MenuItemExitAnim>();
 		mscrPlayImage = transform.Find("PlayImage").gameObject.GetComponent<MenuItemEntryAnim>();
-		mscrPlayerIMage = transform.Find("PlayerImage").gameObject.GetComponent<MenuItemEntryAnim>();
+		mscrPlayerImage = transform.Find("PlayerImage").gameObject.GetComponent<MenuItemEntryAnim>();
 
 		// The closed pose is read from the exit animations before anything changes them, so
 		// SetClosePositionScale can restore it after an open.
-		mv3PosBtnHolderClose = mscrExitBtnHoler._EndPos;
-		mv3ScaleBtnHolderClose = mscrExitBtnHoler._EndScale;
+		mv3PosBtnHolderClose = mscrExitBtnHolder._EndPos;
+		mv3ScaleBtnHolderClose = mscrExitBtnHolder._EndScale;
 		mv3PosMusicBtnClose = mscrExitMusicBtn._EndPos;
 		mv3PosSoundBtnClose = mscrExitSoundBtn._EndPos;
 		
@@ -112,7 +112,7 @@ public class MainMenuHandler : GUIItemsManager
 			DisableRemoveAdsButton();
 		}
 		Invoke("PlayPlayImageSound",mscrPlayImage._InitialStartDelay);
-		Invoke("PlayPlayerSound",mscrPlayerIMage._InitialStartDelay);
+		Invoke("PlayPlayerSound",mscrPlayerImage._InitialStartDelay);
 
 		// Exact match on 5, so the rating request comes every fifth visit and the counter starts
 		// again from 0.
@@ -250,11 +250,11 @@ public class MainMenuHandler : GUIItemsManager
 			}
 			else if(item.name == "MusicOn")
 			{
-				OnUISOundButtonClicked(item.name);
+				OnMusicButtonClicked(item.name);
 			}
 			else if(item.name == "MusicOff")
 			{
-				OnUISOundButtonClicked(item.name);
+				OnMusicButtonClicked(item.name);
 			}
 		}
 	}
@@ -339,7 +339,7 @@ public class MainMenuHandler : GUIItemsManager
 		mGameManager.PlayClickSound();
 		Debug.Log(pStrName);
 	}
-	void OnUISOundButtonClicked(string pStrName)
+	void OnMusicButtonClicked(string pStrName)
 	{
 		if(pStrName=="MusicOn")
 		{
@@ -404,18 +404,18 @@ public class MainMenuHandler : GUIItemsManager
 	{
 		mscrExitMusicBtn._EndPos = mv3PosMusicBtnOpen;
 		mscrExitSoundBtn._EndPos = mv3PosSoundBtnOpen;
-		mscrExitBtnHoler._EndPos = mv3PosBtnHolderOpen;
-		mscrExitBtnHoler._StartScale = mv3ScaleBtnHolderOpen;
-		mscrExitBtnHoler._EndScale = mv3ScaleBtnHolderOpen;
+		mscrExitBtnHolder._EndPos = mv3PosBtnHolderOpen;
+		mscrExitBtnHolder._StartScale = mv3ScaleBtnHolderOpen;
+		mscrExitBtnHolder._EndScale = mv3ScaleBtnHolderOpen;
 	}
 	
 	void SetClosePositionScale()
 	{
 		mscrExitMusicBtn._EndPos = mv3PosMusicBtnClose;
 		mscrExitSoundBtn._EndPos = mv3PosSoundBtnClose;
-		mscrExitBtnHoler._EndPos = mv3PosBtnHolderClose;
-		mscrExitBtnHoler._StartScale = mv3ScaleBtnHolderClose;
-		mscrExitBtnHoler._EndScale = mv3ScaleBtnHolderClose;
+		mscrExitBtnHolder._EndPos = mv3PosBtnHolderClose;
+		mscrExitBtnHolder._StartScale = mv3ScaleBtnHolderClose;
+		mscrExitBtnHolder._EndScale = mv3ScaleBtnHolderClose;
 	}
 	
 	void SetSoundButtonState()

@@ -81,8 +81,8 @@ public class Moon : MonoBehaviour , IObject{
 
 		// The push uses the colliding body's Rigidbody2D, so a collider with no body breaks it
 		// here.
-		Vector2 temp=(transform.position-pObj.gameObject.transform.position).normalized;
-		pObj.gameObject.rigidbody2D.AddForce(-temp*_fBallForce);
+		Vector2 v2Direction=(transform.position-pObj.gameObject.transform.position).normalized;
+		pObj.gameObject.rigidbody2D.AddForce(-v2Direction*_fBallForce);
 	}	
 #endregion
 	#region OtherMethods
@@ -137,13 +137,13 @@ public class Moon : MonoBehaviour , IObject{
 	
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
+		Vector3 v3Scale=transform.localScale;
 		// Both branches negate x, so each call mirrors the piece.
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -135,11 +135,11 @@ public class PausedSceneHandler : GUIItemsManager
 			}
 			else if(item.name == "MusicOn")
 			{
-				OnUISOundButtonClicked(item.name);
+				OnMusicButtonClicked(item.name);
 			}
 			else if(item.name == "MusicOff")
 			{
-				OnUISOundButtonClicked(item.name);
+				OnMusicButtonClicked(item.name);
 			}
 		}
 	}
@@ -180,7 +180,7 @@ public class PausedSceneHandler : GUIItemsManager
 		DataHandler.SetSoundStatus(bIsSoundOn);
 		mGameManager.PlayClickSound();
 	}
-	void OnUISOundButtonClicked(string pStrName)
+	void OnMusicButtonClicked(string pStrName)
 	{
 		mGameManager.PlayClickSound();
 		if(pStrName=="MusicOn")

@@ -213,18 +213,18 @@ public class Player : MonoBehaviour , IObject
 		// facing toward the screen centre.
 		GameObject oBall = GameObject.Find("Ball");
 		Vector2 vBallPosition = oBall.transform.position;
-		// This holds the scale, not the position; only its x sign is changed.
-		Vector2 vPlayerPosition = transform.localScale;
+		// Only the scale's x sign is changed.
+		Vector2 vPlayerScale = transform.localScale;
 		
 		if(vBallPosition.x <= mGameManager.HorizontalSize/2)
 		{
 			transform.position = new Vector2(vBallPosition.x + 1.3f , vBallPosition.y - 0.5f);
-			transform.localScale = new Vector3(Mathf.Abs(vPlayerPosition.x),vPlayerPosition.y,1);
+			transform.localScale = new Vector3(Mathf.Abs(vPlayerScale.x),vPlayerScale.y,1);
 		}
 		else
 		{
 			transform.position = new Vector2(vBallPosition.x - 1.3f , vBallPosition.y - 0.5f);
-			transform.localScale = new Vector3(Mathf.Abs(vPlayerPosition.x) * -1, vPlayerPosition.y,1);
+			transform.localScale = new Vector3(Mathf.Abs(vPlayerScale.x) * -1, vPlayerScale.y,1);
 		}
 	}
 	#endregion
@@ -238,17 +238,17 @@ public class Player : MonoBehaviour , IObject
 	{
 		GameObject oBall = GameObject.Find("Ball");
 		Vector2 vBallPosition = oBall.transform.position;
-		Vector2 vPlayerPosition = transform.localScale;
+		Vector2 vPlayerScale = transform.localScale;
 		
 		if(pRight)
 		{
 			transform.position = new Vector2(vBallPosition.x + 1.3f , vBallPosition.y - 0.5f);
-			transform.localScale = new Vector3(Mathf.Abs(vPlayerPosition.x),vPlayerPosition.y,1);
+			transform.localScale = new Vector3(Mathf.Abs(vPlayerScale.x),vPlayerScale.y,1);
 		}
 		else
 		{
 			transform.position = new Vector2(vBallPosition.x - 1.3f , vBallPosition.y - 0.5f);
-			transform.localScale = new Vector3(Mathf.Abs(vPlayerPosition.x) * -1, vPlayerPosition.y,1);
+			transform.localScale = new Vector3(Mathf.Abs(vPlayerScale.x) * -1, vPlayerScale.y,1);
 		}
 	}
 
@@ -333,14 +333,14 @@ public class Player : MonoBehaviour , IObject
 	
 	public void FlipObject ()
 	{
-		Vector3 temp = transform.localScale;
-		if (temp.x >= 0) 
+		Vector3 v3Scale = transform.localScale;
+		if (v3Scale.x >= 0) 
 		{
-			transform.localScale = new Vector3 (-temp.x,temp.y,temp.z);
+			transform.localScale = new Vector3 (-v3Scale.x,v3Scale.y,v3Scale.z);
 		} 
 		else 
 		{
-			transform.localScale = new Vector3 (temp.x * -1,temp.y,temp.z);
+			transform.localScale = new Vector3 (v3Scale.x * -1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

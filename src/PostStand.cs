@@ -200,12 +200,12 @@ public class PostStand : MonoBehaviour , IObject
 	
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		Vector3 v3Scale=transform.localScale;
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -90,14 +90,14 @@ public class ShedPost : MonoBehaviour , IObject
 	
 	public void FlipObject()
 	{
-		Vector3 temp=transform.localScale;
+		Vector3 v3Scale=transform.localScale;
 		// Both branches negate x, so each call mirrors the post.
-		if(temp.x>=0){
-			transform.localScale=new Vector3(-temp.x,temp.y,temp.z);
+		if(v3Scale.x>=0){
+			transform.localScale=new Vector3(-v3Scale.x,v3Scale.y,v3Scale.z);
 			
 		}
 		else{
-			transform.localScale=new Vector3(temp.x*-1,temp.y,temp.z);
+			transform.localScale=new Vector3(v3Scale.x*-1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -15,8 +15,8 @@ public class ShedPostTop : MonoBehaviour {
 	{
 		if(pObj.transform.name=="Ball"){
 			// The push of _fBallForce points from the top's centre toward the ball.
-			Vector2 temp=(transform.position-pObj.gameObject.transform.position).normalized;
-			pObj.gameObject.rigidbody2D.AddForce(-temp*_fBallForce);
+			Vector2 v2Direction=(transform.position-pObj.gameObject.transform.position).normalized;
+			pObj.gameObject.rigidbody2D.AddForce(-v2Direction*_fBallForce);
 		}
 	}
 	#endregion

@@ -94,8 +94,8 @@ public class Tree2 : MonoBehaviour , IObject
 			{
 				// Direction from the ball to the tree; negated below, so the force pushes the ball
 				// away from the tree.
-				Vector2 mfVector = (transform.position - pObj.gameObject.transform.position).normalized;
-				pObj.gameObject.rigidbody2D.AddForce(-mfVector * _fBallForce);		
+				Vector2 v2Direction = (transform.position - pObj.gameObject.transform.position).normalized;
+				pObj.gameObject.rigidbody2D.AddForce(-v2Direction * _fBallForce);		
 			}
 			#region Pivot
 			// Picks the child closest to the contact point as the leaf spawn point.
@@ -110,10 +110,10 @@ public class Tree2 : MonoBehaviour , IObject
 				}
 				else
 				{
-					float temp = Vector2.Distance(pObj.contacts[0].point , child.position);
-					if(temp < mfDistance)
+					float fDistance = Vector2.Distance(pObj.contacts[0].point , child.position);
+					if(fDistance < mfDistance)
 					{
-						mfDistance = temp;
+						mfDistance = fDistance;
 						moPivot    = child;
 					}
 				}
@@ -183,14 +183,14 @@ public class Tree2 : MonoBehaviour , IObject
 	
 	public void FlipObject ()
 	{
-		Vector3 temp = transform.localScale;
-		if (temp.x >= 0) 
+		Vector3 v3Scale = transform.localScale;
+		if (v3Scale.x >= 0) 
 		{
-			transform.localScale = new Vector3 (-temp.x,temp.y,temp.z);
+			transform.localScale = new Vector3 (-v3Scale.x,v3Scale.y,v3Scale.z);
 		} 
 		else 
 		{
-			transform.localScale = new Vector3 (temp.x * -1,temp.y,temp.z);
+			transform.localScale = new Vector3 (v3Scale.x * -1,v3Scale.y,v3Scale.z);
 		}
 	}
 	public void OnSelect()

@@ -80,9 +80,9 @@ public class Zoom_And_Pan : MonoBehaviour {
     {
         // Limits shrink as the view grows: each unit of size over 12 takes 1.325 off the x limit
         // and 1 off the y limit.
-        float a = Camera.main.orthographicSize - 12f;
-        _XBoundaryPositive =  mGameManager.HorizontalSize - (a * 1.325f);
-        _YBoundaryPositive = mGameManager.VerticalSize - a;
+        float fExtraSize = Camera.main.orthographicSize - 12f;
+        _XBoundaryPositive =  mGameManager.HorizontalSize - (fExtraSize * 1.325f);
+        _YBoundaryPositive = mGameManager.VerticalSize - fExtraSize;
 
         // Turns a screen point into a world offset from the camera, using 16/12 of the size as the
         // half-width; at size 12 the right screen edge maps to +16.
@@ -211,20 +211,20 @@ public class Zoom_And_Pan : MonoBehaviour {
                         }
 
                         Cameraposition = Camera.main.transform.position;
-                        Vector3 ca = Cameraposition;
+                        Vector3 v3Clamped = Cameraposition;
                         if (Cameraposition.x >= _XBoundaryPositive) {
-                            ca.x = _XBoundaryPositive;
+                            v3Clamped.x = _XBoundaryPositive;
                         }
                         if (Cameraposition.x <= Camera.main.orthographicSize * Camera.main.aspect) {
-                            ca.x = Camera.main.orthographicSize * Camera.main.aspect;
+                            v3Clamped.x = Camera.main.orthographicSize * Camera.main.aspect;
                         }
                         if (Cameraposition.y >= _YBoundaryPositive) {
-                            ca.y = _YBoundaryPositive;
+                            v3Clamped.y = _YBoundaryPositive;
                         }
                         if (Cameraposition.y <= Camera.main.orthographicSize) {
-                            ca.y = Camera.main.orthographicSize;
+                            v3Clamped.y = Camera.main.orthographicSize;
                         }
-                        Camera.main.transform.position = ca;
+                        Camera.main.transform.position = v3Clamped;
                         // Spread is re-measured each frame, so zoom direction follows the latest
                         // movement rather than the starting spread.
                         _fdistanceRatio =  Vector3.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
