@@ -66,7 +66,7 @@ public static class DataHandler {
         PlayerPrefs.SetInt("Level" + piLevel + "BestScore", piScore);
     }
 
-    //**********Music And 音效***********
+    //**********Music And Sound***********
     //_Sound
 
     public static bool GetSoundStatus()

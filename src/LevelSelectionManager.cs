@@ -98,9 +98,9 @@ public class LevelSelectionManager : MonoBehaviour
 					// v3TempRotation keeps the wheel's angle at touch-down. The release code uses
 					// it to tell whether the start angle was near zero degrees.
 					v3TempRotation = v3Rotation;
-					Ray mRay=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+					Ray ray=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 					RaycastHit hit;
-		    	    if (Physics.Raycast (mRay, out hit,20f))
+		    	    if (Physics.Raycast (ray, out hit,20f))
 			        {
 						GameObject go = hit.collider.gameObject;
 						if(go.name == "BackButton")
@@ -135,9 +135,9 @@ public class LevelSelectionManager : MonoBehaviour
 					// the rotation at touch-down rather than to the current frame's rotation.
 					moParent.transform.localEulerAngles= new Vector3(v3Rotation.x,v3Rotation.y,v3Rotation.z + ((mfCurrentAngle - mfDownAngle)*Mathf.Rad2Deg));
 					mfHorizontalMove = Input.GetAxis("Mouse X");
-					 Ray mRay=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+					 Ray ray=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			        RaycastHit hit;
-		    	    if (Physics.Raycast (mRay, out hit,20f))
+		    	    if (Physics.Raycast (ray, out hit,20f))
 			        {
 			        }
 					else
@@ -188,9 +188,9 @@ public class LevelSelectionManager : MonoBehaviour
                             RotationAnimationCallback(); 
                         });
 					}
-					Ray mRay=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+					Ray ray=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                     RaycastHit hit;
-                    if (Physics.Raycast(mRay, out hit,20f))
+                    if (Physics.Raycast(ray, out hit,20f))
                     {
 						// A button fires only when the release lands on the same collider that was
 						// pressed, so sliding off a button cancels it.
